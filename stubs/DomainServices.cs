@@ -1,7 +1,5 @@
-// Stand-in for the WCF RIA Services server framework (System.ServiceModel.DomainServices.*),
-// written from this project's callers: the attributes, DomainService with ChangeSet and Submit,
-// LinqToEntitiesDomainService, AttachAsModified, and AuthenticationBase with a plain in-memory
-// account store in place of the ASP.NET sign-in service.
+// Stand-in for the WCF RIA Services server framework (System.ServiceModel.DomainServices.*), with
+// a plain in-memory account store in place of the ASP.NET sign-in service.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,14 +17,12 @@ namespace System.ServiceModel.DomainServices.Server
 {
     public sealed class QueryAttribute : Attribute
     {
-        public bool HasSideEffects { get; set; }
-        public bool IsComposable { get; set; }
-        public bool IsDefault { get; set; }
+        public bool HasSideEffects, IsComposable, IsDefault;
     }
 
     public sealed class UpdateAttribute : Attribute
     {
-        public bool UsingCustomMethod { get; set; }
+        public bool UsingCustomMethod;
     }
 
     public sealed class InvokeAttribute : Attribute { }
@@ -37,41 +33,28 @@ namespace System.ServiceModel.DomainServices.Server
 
     public class ChangeSetEntry
     {
-        public ChangeSetEntry(DomainOperation operation, object entity, object originalEntity = null, params string[] customMethods)
-        {
-            Operation = operation;
-            Entity = entity;
-            OriginalEntity = originalEntity;
-            CustomMethods = customMethods;
-        }
+        public readonly DomainOperation Operation;
+        public readonly object Entity, OriginalEntity;
+        public readonly string[] CustomMethods;
 
-        public DomainOperation Operation { get; }
-        public object Entity { get; }
-        public object OriginalEntity { get; }
-        public string[] CustomMethods { get; }
+        public ChangeSetEntry(DomainOperation operation, object entity, object originalEntity = null, params string[] customMethods) =>
+            (Operation, Entity, OriginalEntity, CustomMethods) = (operation, entity, originalEntity, customMethods);
     }
 
     public class ChangeSet
     {
-        public ChangeSet(params ChangeSetEntry[] entries)
-        {
-            ChangeSetEntries = entries;
-        }
+        public readonly ChangeSetEntry[] ChangeSetEntries;
 
-        public IEnumerable<ChangeSetEntry> ChangeSetEntries { get; }
+        public ChangeSet(params ChangeSetEntry[] entries) => ChangeSetEntries = entries;
 
-        public T GetOriginal<T>(T clientEntity) where T : class
-        {
-            return (T)ChangeSetEntries.First(e => e.Entity == clientEntity).OriginalEntity;
-        }
+        public T GetOriginal<T>(T clientEntity) where T : class => (T)ChangeSetEntries.First(e => e.Entity == clientEntity).OriginalEntity;
     }
 
     public abstract class DomainService
     {
         protected ChangeSet ChangeSet { get; private set; }
 
-        // Calls Insert/Update/Delete + entity type name for each entry, then the custom methods
-        // the entry names, then persists the whole change set once.
+        // For each entry, calls its operation + entity type name, then its custom methods; then saves once.
         public virtual void Submit(ChangeSet changeSet)
         {
             ChangeSet = changeSet;
@@ -87,9 +70,8 @@ namespace System.ServiceModel.DomainServices.Server
         private void Invoke(string name, object entity, bool custom)
         {
             MethodInfo method = GetType().GetMethod(name);
-            UpdateAttribute update = method?.GetCustomAttribute<UpdateAttribute>();
-            if (method == null || method.IsDefined(typeof(IgnoreAttribute)) || custom && update?.UsingCustomMethod != true)
-                throw new InvalidOperationException("No domain operation " + name + " for " + entity.GetType().Name);
+            if (method == null || method.IsDefined(typeof(IgnoreAttribute)) || custom && method.GetCustomAttribute<UpdateAttribute>()?.UsingCustomMethod != true)
+                throw new InvalidOperationException("No domain operation " + name);
             method.Invoke(this, new[] { entity });
         }
 
@@ -110,7 +92,6 @@ namespace System.ServiceModel.DomainServices.EntityFramework
 
     public static class ObjectContextExtensions
     {
-        // With an original, only the columns whose values differ from it are written.
         public static void AttachAsModified<T>(this ObjectSet<T> objectSet, T current, T original) where T : class
         {
             objectSet.Attach(current);
@@ -131,30 +112,27 @@ namespace System.ServiceModel.DomainServices.Server.ApplicationServices
 
     public abstract class AuthenticationBase<T> : DomainService where T : UserBase, new()
     {
-        private readonly Dictionary<string, KeyValuePair<string, T>> _accounts = new Dictionary<string, KeyValuePair<string, T>>();
+        private readonly Dictionary<string, (string Password, T User)> _accounts = new Dictionary<string, (string, T)>();
         private T _user;
 
-        // The host's account store: adds an account with its password and saved user.
+        // The host fills the account store.
         public void AddAccount(string userName, string password, T user)
         {
             user.Name = userName;
-            _accounts[userName] = new KeyValuePair<string, T>(password, user);
+            _accounts[userName] = (password, user);
         }
 
-        public T Login(string userName, string password, bool isPersistent, string customData)
-        {
-            _user = userName != null && _accounts.TryGetValue(userName, out var account) && account.Key == password ? account.Value : null;
-            return _user;
-        }
+        public T Login(string userName, string password, bool isPersistent, string customData) =>
+            _user = userName != null && _accounts.TryGetValue(userName, out var account) && account.Password == password ? account.User : null;
 
         public T GetUser() => _user ?? new T { Name = string.Empty };
 
         public void UpdateUser(T user)
         {
-            if (_user == null || _user.Name != user.Name)
-                throw new UnauthorizedAccessException("Only the signed-in user can be updated.");
-            _accounts[user.Name] = new KeyValuePair<string, T>(_accounts[user.Name].Key, user);
+            if (_user?.Name != user.Name)
+                throw new UnauthorizedAccessException();
             _user = user;
+            _accounts[user.Name] = (_accounts[user.Name].Password, user);
         }
 
         public T Logout()

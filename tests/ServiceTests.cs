@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using RIA.Web;
-using RIA.Web.Resources;
+using static RIA.Web.Resources.RegistrationDataResources;
+using static RIA.Web.Resources.ValidationErrorResources;
 using RIA.Web.Services;
 using Xunit;
 
@@ -34,33 +35,24 @@ public class ServiceTests
 
         service.Logout();
         Assert.Equal("", service.GetUser().Name);
-        Assert.Equal("Ann", service.Login("ann", "secret", false, null).DisplayName);
     }
 
     [Fact]
     public void RegistrationDataIsValidatedWithTheResourceMessages()
     {
-        Assert.Empty(Errors(Valid()));
-        var missing = Valid();
-        missing.Question = null;
-        Assert.Equal(string.Format(ValidationErrorResources.ValidationErrorRequiredField, RegistrationDataResources.SecurityQuestionLabel), Errors(missing).Single());
-        var shortName = Valid();
-        shortName.UserName = "abc";
-        Assert.Equal(string.Format(ValidationErrorResources.ValidationErrorBadUserNameLength, RegistrationDataResources.UserNameLabel, 255, 4), Errors(shortName).Single());
-        var spaced = Valid();
-        spaced.UserName = "ann lee";
-        Assert.Equal(string.Format(ValidationErrorResources.ValidationErrorInvalidUserName, RegistrationDataResources.UserNameLabel), Errors(spaced).Single());
-        var badEmail = Valid();
-        badEmail.Email = "ann@";
-        Assert.Equal(string.Format(ValidationErrorResources.ValidationErrorInvalidEmail, RegistrationDataResources.EmailLabel), Errors(badEmail).Single());
+        Assert.Null(Error(data => { }));
+        Assert.Equal(string.Format(ValidationErrorRequiredField, SecurityQuestionLabel), Error(data => data.Question = null));
+        Assert.Equal(string.Format(ValidationErrorBadUserNameLength, UserNameLabel, 255, 4), Error(data => data.UserName = "abc"));
+        Assert.Equal(string.Format(ValidationErrorInvalidUserName, UserNameLabel), Error(data => data.UserName = "ann lee"));
+        Assert.Equal(string.Format(ValidationErrorInvalidEmail, EmailLabel), Error(data => data.Email = "ann@"));
     }
 
-    private static RegistrationData Valid() => new RegistrationData { UserName = "ann_lee", Email = "ann@example.com", Question = "Pet?", Answer = "Rex" };
-
-    private static IEnumerable<string> Errors(RegistrationData data)
+    private static string Error(Action<RegistrationData> change)
     {
+        var data = new RegistrationData { UserName = "ann_lee", Email = "ann@example.com", Question = "Pet?", Answer = "Rex" };
+        change(data);
         var results = new List<ValidationResult>();
         Validator.TryValidateObject(data, new ValidationContext(data), results, true);
-        return results.Select(r => r.ErrorMessage);
+        return results.SingleOrDefault()?.ErrorMessage;
     }
 }

@@ -3,7 +3,6 @@ using System.Data.Objects;
 using System.Data.Objects.DataClasses;
 using RIA.Web.Models;
 
-[assembly: EdmSchema()]
 [assembly: EdmRelationship("NorthwindModel", "FK_Orders_Customers", "Customers", RelationshipMultiplicity.ZeroOrOne, typeof(Customer), "Orders", RelationshipMultiplicity.Many, typeof(Order))]
 [assembly: EdmRelationship("NorthwindModel", "CustomerCustomerDemo", "CustomerDemographics", RelationshipMultiplicity.Many, typeof(CustomerDemographic), "Customers", RelationshipMultiplicity.Many, typeof(Customer))]
 

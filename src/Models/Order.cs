@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace RIA.Web.Models
 {
+    // The types of Customer's navigation properties, with their keys only.
     [Serializable()]
     [DataContract(IsReference=true)]
     [EdmEntityType(NamespaceName="NorthwindModel", Name="Order")]
@@ -28,5 +29,31 @@ namespace RIA.Web.Models
             }
         }
         private global::System.Int32 _OrderID;
+    }
+
+    [Serializable()]
+    [DataContract(IsReference=true)]
+    [EdmEntityType(NamespaceName="NorthwindModel", Name="CustomerDemographic")]
+    public class CustomerDemographic : EntityObject
+    {
+        [DataMember()]
+        [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
+        public global::System.String CustomerTypeID
+        {
+            get
+            {
+                return _CustomerTypeID;
+            }
+            set
+            {
+                if (_CustomerTypeID != value)
+                {
+                    this.ReportPropertyChanging("CustomerTypeID");
+                    _CustomerTypeID = StructuralObject.SetValidValue(value, false);
+                    this.ReportPropertyChanged("CustomerTypeID");
+                }
+            }
+        }
+        private global::System.String _CustomerTypeID;
     }
 }
