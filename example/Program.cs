@@ -20,8 +20,9 @@ internal static class Program
 
         Submit(new ChangeSetEntry(DomainOperation.Insert, Customer.CreateCustomer("NEWCO", "New")));
         Submit(new ChangeSetEntry(DomainOperation.Update, Customer.CreateCustomer("NEWCO", "Renamed"), Customer.CreateCustomer("NEWCO", "New")));
-        Console.WriteLine("NEWCO added, changed to " + new NorthWindService().GetAdminCustomer("NEWCO").CompanyName + ", removed");
+        Console.Write("NEWCO added, changed to " + new NorthWindService().GetAdminCustomer("NEWCO").CompanyName);
         Submit(new ChangeSetEntry(DomainOperation.Delete, Customer.CreateCustomer("NEWCO", "Renamed")));
+        Console.WriteLine(", removed");
 
         Trace.Listeners.Add(new ConsoleTraceListener());
         Console.Write("Custom update writes: ");
@@ -34,8 +35,9 @@ internal static class Program
         Submit(new ChangeSetEntry(DomainOperation.Update, new Product { ProductID = productId, ProductName = "Konbu" }, new Product { ProductID = productId }),
             new ChangeSetEntry(DomainOperation.Update, new Supplier { SupplierID = supplierId, CompanyName = "Mayumi's" }, new Supplier { SupplierID = supplierId }));
         service = new NorthWindService();
-        Console.WriteLine($"Product {productId} and supplier {supplierId} added, changed to {service.GetProducts().ToList().Last().ProductName}, {service.GetSuppliers().ToList().Last().CompanyName}, removed");
+        Console.Write($"Product {productId} and supplier {supplierId} added, changed to {service.GetProducts().ToList().Last().ProductName}, {service.GetSuppliers().ToList().Last().CompanyName}");
         Submit(new ChangeSetEntry(DomainOperation.Delete, new Product { ProductID = productId }), new ChangeSetEntry(DomainOperation.Delete, new Supplier { SupplierID = supplierId }));
+        Console.WriteLine(", removed");
 
         Console.WriteLine($"Vacation bonus, hired 2010-03-01: {service.CalculateVacationBonus(new DateTime(2010, 3, 1))} days, a year ago: {service.CalculateVacationBonus(DateTime.Today.AddYears(-1))}");
 
