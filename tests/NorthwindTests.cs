@@ -16,7 +16,7 @@ public class NorthwindTests
         var service = new NorthWindService();
         Assert.Equal(new[] { "ALFKI", "BLAUS", "BONAP" }, service.GetCustomers().ToList().Select(c => c.CustomerID).OrderBy(id => id));
         Assert.Equal("Alfreds Futterkiste", service.GetAdminCustomer("ALFKI").CompanyName);
-        Assert.Throws<InvalidOperationException>(() => service.GetAdminCustomer("NOONE"));
+        Assert.Null(service.GetAdminCustomer("NOONE"));
         Assert.Equal(new[] { "Mannheim", "Marseille" }, service.GetCustomersStartWith("Ma").Select(c => c.City).OrderBy(city => city));
     }
 
@@ -34,7 +34,7 @@ public class NorthwindTests
         Assert.Equal(("Renamed", "Oslo"), (changed.CompanyName, changed.City));
 
         Submit(new ChangeSetEntry(DomainOperation.Delete, Customer.CreateCustomer("NEWCO", "Renamed")));
-        Assert.Throws<InvalidOperationException>(() => new NorthWindService().GetAdminCustomer("NEWCO"));
+        Assert.Null(new NorthWindService().GetAdminCustomer("NEWCO"));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ namespace RIA.Web.Services
         [Query(HasSideEffects=false, IsComposable = false)]
         public global::RIA.Web.Models.Customer GetAdminCustomer(string id)
         {
-            return this.ObjectContext.Customers.Where(cust => cust.CustomerID == id).First();
+            return this.ObjectContext.Customers.Where(cust => cust.CustomerID == id).FirstOrDefault();
         }
 
         [Query()]
