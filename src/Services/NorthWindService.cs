@@ -9,7 +9,7 @@ using System.Diagnostics;
 
 namespace RIA.Web.Services
 {
-    // Implements application logic using the NorthWindEntities context.
+    // Implements application logic using the NorthwindEntities context.
     [EnableClientAccess()]
     public class NorthWindService : LinqToEntitiesDomainService<global::RIA.Web.Models.NorthwindEntities>
     {
