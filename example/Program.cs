@@ -8,7 +8,7 @@ using RIA.Web;
 using RIA.Web.Models;
 using RIA.Web.Services;
 
-// The start: does the host's part, running each job of the domain services once and printing what came back.
+// The start: does the host's part, running each operation of the domain services once and printing what came back.
 internal static class Program
 {
     private static void Main()

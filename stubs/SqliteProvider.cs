@@ -1,5 +1,5 @@
 // Stand-in for an Entity Framework 4 store provider over Mono.Data.Sqlite, writing SQL for the
-// command trees that this project's jobs produce, with values always sent as parameters.
+// command trees that this project's services produce, with values always sent as parameters.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
